@@ -1,0 +1,161 @@
+/*
+ * Keeps process-wide lookup tables loaded from Config\AreaCode.xml under the application base
+ * directory. They hold city names by area code, plus display names for wind-direction, wind-power
+ * and weather codes. Only GetCityId triggers loading, on the first call while the area table is
+ * empty. The other lookups therefore return empty strings until a city lookup has run. Every
+ * lookup returns an empty string for an unknown key.
+ */
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+using System.IO;
+
+namespace Selrerex.WX.Framework.Repository
+{
+    public class ConfigFactory
+    {
+        /// <summary>
+        /// Keyed by area code, though GetCityId scans the values by city name rather than using the
+        /// key.
+        /// </summary>
+        private static IDictionary<string, AreaWrapper> areaDic = new Dictionary<string, AreaWrapper>();
+        private static IDictionary<string, string> direction = new Dictionary<string, string>();
+        private static IDictionary<string, string> power = new Dictionary<string, string>();
+        private static IDictionary<string, string> weathers = new Dictionary<string, string>();
+
+        public static string GetCityId(string city)
+        {
+            if (areaDic.Count == 0)
+            {
+                // If the file is missing or has no Area elements, the table stays empty and
+                // loading is retried on every call.
+                init();
+            }
+            foreach (AreaWrapper wrapper in areaDic.Values)
+            {
+                // Matching is exact and case-sensitive; if two areas share a name, the first in
+                // enumeration order wins.
+                if (wrapper.CityName.Equals(city))
+                    return wrapper.Code;
+            }
+            return string.Empty;
+        }
+
+        public static string GetWindDirection(string code)
+        {
+            // A null code makes ContainsKey throw ArgumentNullException rather than return an
+            // empty string.
+            if (direction.ContainsKey(code))
+            {
+                return direction[code];
+            }
+
+            return string.Empty;
+        }
+
+        public static string GetWindPower(string code)
+        {
+            if(power.ContainsKey(code))
+            {
+               return  power[code];
+            }
+
+            return string.Empty;
+        }
+
+        public static string GetWeather(string code)
+        {
+            if (weathers.ContainsKey(code))
+            {
+                return weathers[code];
+            }
+            return string.Empty;
+        }
+
+        public static void init()
+        {
+            // Expected layout: a Config root holding Areas/Area, WindDirections/Direction,
+            // WindPowers/Power and Weathers/Weather elements. Each element has a code attribute,
+            // and its value is the display text.
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ("Config\\AreaCode.xml"));
+            if (File.Exists(path))
+            {
+                try
+                {
+                    XDocument document = XDocument.Load(path);
+                    XElement xEle = document.Element("Config");
+                    foreach (XElement element in xEle.Elements("Areas"))
+                    {
+                        XElement ele = element;
+                        foreach (XElement workElement in ele.Elements("Area"))
+                        {
+                            XElement element3 = workElement;
+                            AreaWrapper wrapper = new AreaWrapper(element3.Attribute("code").Value, element3.Value);
+                            // Add throws on a repeated code, as it would on a second init call
+                            // after a load. The catch below then ends loading, leaving earlier
+                            // tables filled and later ones partly or wholly empty.
+                            areaDic.Add(wrapper.Code, wrapper);
+                        }
+                    }
+
+                    foreach (XElement element in xEle.Elements("WindDirections"))
+                    {
+                        XElement ele = element;
+                        foreach (XElement workElement in ele.Elements("Direction"))
+                        {
+                            XElement element3 = workElement;
+                            direction.Add(element3.Attribute("code").Value, element3.Value);
+                        }
+                    }
+
+                    foreach (XElement element in xEle.Elements("WindPowers"))
+                    {
+                        XElement ele = element;
+                        foreach (XElement workElement in ele.Elements("Power"))
+                        {
+                            XElement element3 = workElement;
+                            power.Add(element3.Attribute("code").Value, element3.Value);
+                        }
+                    }
+
+                    foreach (XElement element in xEle.Elements("Weathers"))
+                    {
+                        XElement ele = element;
+                        foreach (XElement workElement in ele.Elements("Weather"))
+                        {
+                            XElement element3 = workElement;
+                            weathers.Add(element3.Attribute("code").Value, element3.Value);
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Pairs an area code with its city name, as read from one Area element.
+    /// </summary>
+    class AreaWrapper
+    {
+        public AreaWrapper(string code,string name)
+        {
+            Code = code;
+            CityName = name;
+        }
+
+        public string Code
+        {
+
+            get;
+            set;
+        }
+        public  string CityName
+        {
+            get;
+            set;
+        }
+    }
+}
