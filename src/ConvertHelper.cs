@@ -26,10 +26,8 @@ namespace Selrerex.WX.Framework
             int returnValue = 0;
             if (num != null)
             {
-                int.TryParse(num.ToString(), out returnValue);
-                // A parsed zero looks the same as a failure here, so ToInt("0", 5) returns 5,
-                // while ToInt("7", 5) returns 7.
-                if (returnValue == 0)
+                // Only text that does not parse gives the default, so ToInt("0", 5) returns 0.
+                if (!int.TryParse(num.ToString(), out returnValue))
                     return defaultVal;
             }
             else

@@ -1,9 +1,9 @@
 /*
- * Keeps process-wide lookup tables loaded from Config\AreaCode.xml under the application base
+ * Keeps process-wide lookup tables loaded from Config/AreaCode.xml under the application base
  * directory. They hold city names by area code, plus display names for wind-direction, wind-power
- * and weather codes. Only GetCityId triggers loading, on the first call while the area table is
- * empty. The other lookups therefore return empty strings until a city lookup has run. Every
- * lookup returns an empty string for an unknown key.
+ * and weather codes. Every lookup triggers loading, on the first call while the area table is
+ * empty, so each works whichever is called first. Every lookup returns an empty string for an
+ * unknown key.
  */
 using System;
 using System.Collections.Generic;
@@ -43,6 +43,10 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetWindDirection(string code)
         {
+            if (areaDic.Count == 0)
+            {
+                init();
+            }
             // A null code makes ContainsKey throw ArgumentNullException rather than return an
             // empty string.
             if (direction.ContainsKey(code))
@@ -55,6 +59,10 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetWindPower(string code)
         {
+            if (areaDic.Count == 0)
+            {
+                init();
+            }
             if(power.ContainsKey(code))
             {
                return  power[code];
@@ -65,6 +73,10 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetWeather(string code)
         {
+            if (areaDic.Count == 0)
+            {
+                init();
+            }
             if (weathers.ContainsKey(code))
             {
                 return weathers[code];
@@ -77,7 +89,7 @@ namespace Selrerex.WX.Framework.Repository
             // Expected layout: a Config root holding Areas/Area, WindDirections/Direction,
             // WindPowers/Power and Weathers/Weather elements. Each element has a code attribute,
             // and its value is the display text.
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ("Config\\AreaCode.xml"));
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "AreaCode.xml");
             if (File.Exists(path))
             {
                 try

@@ -4,7 +4,8 @@
  * SmartWeather. That first lookup also loads the code tables the formatters use later.
  * SmartWeather signs the query with HMAC-SHA1, sends it through the retrying GET helper and picks
  * a formatter by WeatherType. Each formatter subclass parses the stored response text and writes
- * one labelled line per field, translating weather and wind-direction codes through ConfigFactory.
+ * one labelled line per field, translating weather, wind-direction and wind-power codes through
+ * ConfigFactory.
  */
 using System;
 using System.Text;
@@ -221,8 +222,9 @@ namespace Selrerex.WX.Framework.Repository
 
         /// <summary>
         /// Writes a city block from c, then one block per non-null entry of f.f1, each ending with
-        /// a blank line. fa and fb are weather codes and fe and ff are wind-direction codes,
-        /// translated through ConfigFactory; the other fields are printed as received.
+        /// a blank line. fa and fb are weather codes, fe and ff wind-direction codes and fg and fh
+        /// wind-power codes, translated through ConfigFactory; the other fields are printed as
+        /// received.
         /// </summary>
         public override string WeatherMessage()
         {
@@ -255,8 +257,8 @@ namespace Selrerex.WX.Framework.Repository
                             sb.AppendLine(string.Format("晚上天气温度:{0}(摄氏度)", data["fd"]));
                             sb.AppendLine(string.Format("白天风向:{0}", ConfigFactory.GetWindDirection(data["fe"].ToString())));
                             sb.AppendLine(string.Format("晚上风向:{0}", ConfigFactory.GetWindDirection(data["ff"].ToString())));
-                            sb.AppendLine(string.Format("白天风力:{0}", data["fg"]));
-                            sb.AppendLine(string.Format("晚上风力:{0}", data["fh"]));
+                            sb.AppendLine(string.Format("白天风力:{0}", ConfigFactory.GetWindPower(data["fg"].ToString())));
+                            sb.AppendLine(string.Format("晚上风力:{0}", ConfigFactory.GetWindPower(data["fh"].ToString())));
                             sb.AppendLine(string.Format("日出日落时间:{0}", data["fi"]));
                             i++;
                             sb.AppendLine();
