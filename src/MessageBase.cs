@@ -101,7 +101,7 @@ namespace Selrerex.WX.Framework
                         prop.SetValue(this, long.Parse(rootelement.Element(key).Value), null);
                         break;
                     case "Double":
-                        prop.SetValue(this, double.Parse(rootelement.Element(key).Value), null);
+                        prop.SetValue(this, double.Parse(rootelement.Element(key).Value, System.Globalization.CultureInfo.InvariantCulture), null);
                         break;
                     case "RequestMsgType":
                         break;

@@ -56,7 +56,7 @@ namespace Selrerex.WX.Framework
         /// <summary>
         /// 不合法的按钮URL长度
         /// </summary>
-        不合法的按钮URL长度 = 400020,
+        不合法的按钮URL长度 = 40020,
         /// <summary>
         /// 不合法的按钮个数 
         /// </summary>

@@ -26,6 +26,7 @@ namespace Selrerex.WX.Framework.Tests
         };
 
         private readonly List<string> requests = new List<string>();
+        private string answer;
         private WebApplication weatherApi;
         private IWebProxy savedProxy;
 
@@ -34,7 +35,7 @@ namespace Selrerex.WX.Framework.Tests
             weatherApi = await Loopback.Start(async context =>
             {
                 requests.Add(context.Request.Host + context.Request.Path + context.Request.QueryString);
-                await context.Response.WriteAsync(Answers[context.Request.Query["type"]]);
+                await context.Response.WriteAsync(answer ?? Answers[context.Request.Query["type"]]);
             });
             savedProxy = WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = new WebProxy(Loopback.Address(weatherApi));
@@ -71,12 +72,24 @@ namespace Selrerex.WX.Framework.Tests
             Assert.Empty(requests);
         }
 
+        [Theory]
+        [InlineData("北京,1")]
+        [InlineData("北京,2")]
+        [InlineData("北京,3")]
+        public void ReplyWithoutTheDataAnswersNothing(string text)
+        {
+            answer = "{}";
+
+            Assert.Null(MessageJobTests.Answer(MessageJobTests.Request("text", "<Content><![CDATA[" + text + "]]></Content>")));
+            Assert.Single(requests);
+        }
+
         [Fact]
         public void CodeLookupWorksBeforeAnyCityLookup()
         {
             foreach (FieldInfo table in typeof(ConfigFactory).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
             {
-                ((IDictionary)table.GetValue(null)).Clear();
+                (table.GetValue(null) as IDictionary)?.Clear();
             }
 
             Assert.Equal("3-4级", ConfigFactory.GetWindPower("1"));

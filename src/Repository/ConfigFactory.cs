@@ -2,7 +2,8 @@
  * Keeps process-wide lookup tables loaded from Config/AreaCode.xml under the application base
  * directory. They hold city names by area code, plus display names for wind-direction, wind-power
  * and weather codes. Every lookup triggers loading, on the first call while the area table is
- * empty, so each works whichever is called first. Every lookup returns an empty string for an
+ * empty, so each works whichever is called first; the check and the load run under one lock, so
+ * concurrent first calls load the tables once. Every lookup returns an empty string for an
  * unknown key.
  */
 using System;
@@ -22,14 +23,18 @@ namespace Selrerex.WX.Framework.Repository
         private static IDictionary<string, string> direction = new Dictionary<string, string>();
         private static IDictionary<string, string> power = new Dictionary<string, string>();
         private static IDictionary<string, string> weathers = new Dictionary<string, string>();
+        private static readonly object initLock = new object();
 
         public static string GetCityId(string city)
         {
-            if (areaDic.Count == 0)
+            lock (initLock)
             {
-                // If the file is missing or has no Area elements, the table stays empty and
-                // loading is retried on every call.
-                init();
+                if (areaDic.Count == 0)
+                {
+                    // If the file is missing or has no Area elements, the table stays empty and
+                    // loading is retried on every call.
+                    init();
+                }
             }
             foreach (AreaWrapper wrapper in areaDic.Values)
             {
@@ -43,9 +48,12 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetWindDirection(string code)
         {
-            if (areaDic.Count == 0)
+            lock (initLock)
             {
-                init();
+                if (areaDic.Count == 0)
+                {
+                    init();
+                }
             }
             // A null code makes ContainsKey throw ArgumentNullException rather than return an
             // empty string.
@@ -59,9 +67,12 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetWindPower(string code)
         {
-            if (areaDic.Count == 0)
+            lock (initLock)
             {
-                init();
+                if (areaDic.Count == 0)
+                {
+                    init();
+                }
             }
             if(power.ContainsKey(code))
             {
@@ -73,9 +84,12 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetWeather(string code)
         {
-            if (areaDic.Count == 0)
+            lock (initLock)
             {
-                init();
+                if (areaDic.Count == 0)
+                {
+                    init();
+                }
             }
             if (weathers.ContainsKey(code))
             {
@@ -103,10 +117,9 @@ namespace Selrerex.WX.Framework.Repository
                         {
                             XElement element3 = workElement;
                             AreaWrapper wrapper = new AreaWrapper(element3.Attribute("code").Value, element3.Value);
-                            // Add throws on a repeated code, as it would on a second init call
-                            // after a load. The catch below then ends loading, leaving earlier
-                            // tables filled and later ones partly or wholly empty.
-                            areaDic.Add(wrapper.Code, wrapper);
+                            // A repeated code, or a second init call after a load, replaces the
+                            // entry rather than ending the load.
+                            areaDic[wrapper.Code] = wrapper;
                         }
                     }
 
@@ -116,7 +129,7 @@ namespace Selrerex.WX.Framework.Repository
                         foreach (XElement workElement in ele.Elements("Direction"))
                         {
                             XElement element3 = workElement;
-                            direction.Add(element3.Attribute("code").Value, element3.Value);
+                            direction[element3.Attribute("code").Value] = element3.Value;
                         }
                     }
 
@@ -126,7 +139,7 @@ namespace Selrerex.WX.Framework.Repository
                         foreach (XElement workElement in ele.Elements("Power"))
                         {
                             XElement element3 = workElement;
-                            power.Add(element3.Attribute("code").Value, element3.Value);
+                            power[element3.Attribute("code").Value] = element3.Value;
                         }
                     }
 
@@ -136,7 +149,7 @@ namespace Selrerex.WX.Framework.Repository
                         foreach (XElement workElement in ele.Elements("Weather"))
                         {
                             XElement element3 = workElement;
-                            weathers.Add(element3.Attribute("code").Value, element3.Value);
+                            weathers[element3.Attribute("code").Value] = element3.Value;
                         }
                     }
                 }

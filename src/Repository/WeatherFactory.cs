@@ -161,12 +161,12 @@ namespace Selrerex.WX.Framework.Repository
 
         /// <summary>
         /// Writes three lines, name i2, level i4 and content i5, for each non-null entry of the i
-        /// array in array order; an empty array gives an empty string.
+        /// array in array order; a missing or empty array gives an empty string.
         /// </summary>
         public override string WeatherMessage()
         {
             LitJson.JsonData json = LitJson.JsonMapper.ToObject(xml);
-            int count = json["i"].Count;
+            int count = json.ContainsKey("i") ? json["i"].Count : 0;
             StringBuilder sb = new StringBuilder();
             if (count > 0)
             {
@@ -201,7 +201,7 @@ namespace Selrerex.WX.Framework.Repository
         {
             LitJson.JsonData json = LitJson.JsonMapper.ToObject(xml);
             StringBuilder sb = new StringBuilder();
-            if(json["l"] != null)
+            if(json.ContainsKey("l") && json["l"] != null)
             {
                 LitJson.JsonData l = json["l"];
                 sb.AppendLine(string.Format("当前温度:{0}(摄氏度)", l["l1"]));
@@ -230,7 +230,7 @@ namespace Selrerex.WX.Framework.Repository
         {
             LitJson.JsonData json = LitJson.JsonMapper.ToObject(xml);
             StringBuilder sb = new StringBuilder();
-            if(json["c"] != null)
+            if(json.ContainsKey("c") && json["c"] != null)
             {
                 LitJson.JsonData json_city = json["c"];
                 sb.AppendLine(string.Format("城市:{0}", json_city["c3"]));
@@ -238,10 +238,10 @@ namespace Selrerex.WX.Framework.Repository
                 sb.AppendLine(string.Format("邮编:{0}", json_city["c12"]));
             }
 
-            if(json["f"] != null)
+            if(json.ContainsKey("f") && json["f"] != null)
             {
                 LitJson.JsonData f = json["f"];
-                if(f["f1"] != null)
+                if(f.ContainsKey("f1") && f["f1"] != null)
                 {
                     // i counts only non-null days, so a null entry leaves no gap; e.g. the entries
                     // day, null, day are headed 一 and 二.
