@@ -2,9 +2,8 @@
  * Keeps process-wide lookup tables loaded from Config/AreaCode.xml under the application base
  * directory. They hold city names by area code, plus display names for wind-direction, wind-power
  * and weather codes. Every lookup triggers loading, on the first call while the area table is
- * empty, so each works whichever is called first; the check and the load run under one lock, so
- * concurrent first calls load the tables once. Every lookup returns an empty string for an
- * unknown key.
+ * empty, so each works whichever is called first; concurrent first calls load the tables once.
+ * Every lookup returns an empty string for an unknown key.
  */
 using System;
 using System.Collections.Generic;
@@ -27,15 +26,7 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetCityId(string city)
         {
-            lock (initLock)
-            {
-                if (areaDic.Count == 0)
-                {
-                    // If the file is missing or has no Area elements, the table stays empty and
-                    // loading is retried on every call.
-                    init();
-                }
-            }
+            EnsureLoaded();
             foreach (AreaWrapper wrapper in areaDic.Values)
             {
                 // Matching is exact and case-sensitive; if two areas share a name, the first in
@@ -48,13 +39,7 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetWindDirection(string code)
         {
-            lock (initLock)
-            {
-                if (areaDic.Count == 0)
-                {
-                    init();
-                }
-            }
+            EnsureLoaded();
             // A null code makes ContainsKey throw ArgumentNullException rather than return an
             // empty string.
             if (direction.ContainsKey(code))
@@ -67,13 +52,7 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetWindPower(string code)
         {
-            lock (initLock)
-            {
-                if (areaDic.Count == 0)
-                {
-                    init();
-                }
-            }
+            EnsureLoaded();
             if(power.ContainsKey(code))
             {
                return  power[code];
@@ -84,18 +63,29 @@ namespace Selrerex.WX.Framework.Repository
 
         public static string GetWeather(string code)
         {
-            lock (initLock)
-            {
-                if (areaDic.Count == 0)
-                {
-                    init();
-                }
-            }
+            EnsureLoaded();
             if (weathers.ContainsKey(code))
             {
                 return weathers[code];
             }
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Loads the tables while the area table is empty. The check and the load run under one
+        /// lock, so concurrent first calls load them once and no lookup sees them half filled.
+        /// </summary>
+        private static void EnsureLoaded()
+        {
+            lock (initLock)
+            {
+                if (areaDic.Count == 0)
+                {
+                    // If the file is missing or has no Area elements, the table stays empty and
+                    // loading is retried on every call.
+                    init();
+                }
+            }
         }
 
         public static void init()
