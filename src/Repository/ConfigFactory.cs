@@ -99,47 +99,39 @@ namespace Selrerex.WX.Framework.Repository
                 try
                 {
                     XDocument document = XDocument.Load(path);
-                    XElement xEle = document.Element("Config");
-                    foreach (XElement element in xEle.Elements("Areas"))
+                    XElement config = document.Element("Config");
+                    foreach (XElement element in config.Elements("Areas"))
                     {
-                        XElement ele = element;
-                        foreach (XElement workElement in ele.Elements("Area"))
+                        foreach (XElement item in element.Elements("Area"))
                         {
-                            XElement element3 = workElement;
-                            AreaWrapper wrapper = new AreaWrapper(element3.Attribute("code").Value, element3.Value);
+                            AreaWrapper wrapper = new AreaWrapper(item.Attribute("code").Value, item.Value);
                             // A repeated code, or a second init call after a load, replaces the
                             // entry rather than ending the load.
                             areaDic[wrapper.Code] = wrapper;
                         }
                     }
 
-                    foreach (XElement element in xEle.Elements("WindDirections"))
+                    foreach (XElement element in config.Elements("WindDirections"))
                     {
-                        XElement ele = element;
-                        foreach (XElement workElement in ele.Elements("Direction"))
+                        foreach (XElement item in element.Elements("Direction"))
                         {
-                            XElement element3 = workElement;
-                            direction[element3.Attribute("code").Value] = element3.Value;
+                            direction[item.Attribute("code").Value] = item.Value;
                         }
                     }
 
-                    foreach (XElement element in xEle.Elements("WindPowers"))
+                    foreach (XElement element in config.Elements("WindPowers"))
                     {
-                        XElement ele = element;
-                        foreach (XElement workElement in ele.Elements("Power"))
+                        foreach (XElement item in element.Elements("Power"))
                         {
-                            XElement element3 = workElement;
-                            power[element3.Attribute("code").Value] = element3.Value;
+                            power[item.Attribute("code").Value] = item.Value;
                         }
                     }
 
-                    foreach (XElement element in xEle.Elements("Weathers"))
+                    foreach (XElement element in config.Elements("Weathers"))
                     {
-                        XElement ele = element;
-                        foreach (XElement workElement in ele.Elements("Weather"))
+                        foreach (XElement item in element.Elements("Weather"))
                         {
-                            XElement element3 = workElement;
-                            weathers[element3.Attribute("code").Value] = element3.Value;
+                            weathers[item.Attribute("code").Value] = item.Value;
                         }
                     }
                 }
