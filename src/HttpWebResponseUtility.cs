@@ -154,12 +154,12 @@ namespace Selrerex.WX.Framework
                     // enumeration order, and keys and values are written as given, so callers must
                     // encode them; e.g. {a:1, b:x} gives a=1&b=x.
                     StringBuilder buffer = new StringBuilder();
-                    // num2 counts the pairs written so far, so only the first pair lacks the
+                    // pairCount counts the pairs written so far, so only the first pair lacks the
                     // leading &.
-                    int num2 = 0;
+                    int pairCount = 0;
                     foreach (string key in parameters.Keys)
                     {
-                        if (num2 > 0)
+                        if (pairCount > 0)
                         {
                             buffer.AppendFormat("&{0}={1}", key, parameters[key]);
                         }
@@ -167,7 +167,7 @@ namespace Selrerex.WX.Framework
                         {
                             buffer.AppendFormat("{0}={1}", key, parameters[key]);
                         }
-                        num2++;
+                        pairCount++;
                     }
                     byte[] bytes = requestEncoding.GetBytes(buffer.ToString());
                     // Writing the body opens the connection; when parameters are null or empty, no

@@ -17,12 +17,12 @@ namespace Selrerex.WX.Framework.Response
             var articles = new XElement("Articles");
             foreach (var item in this.Articles)
             {
-                var itleme = new XElement("item");
-                itleme.Add(new XElement("Title", new XCData(item.Title)));
-                itleme.Add(new XElement("Description", new XCData(item.Description)));
-                itleme.Add(new XElement("PicUrl", new XCData(item.PicUrl)));
-                itleme.Add(new XElement("Url", new XCData(item.Url)));
-                articles.Add(itleme);
+                var itemElement = new XElement("item");
+                itemElement.Add(new XElement("Title", new XCData(item.Title)));
+                itemElement.Add(new XElement("Description", new XCData(item.Description)));
+                itemElement.Add(new XElement("PicUrl", new XCData(item.PicUrl)));
+                itemElement.Add(new XElement("Url", new XCData(item.Url)));
+                articles.Add(itemElement);
             }
             root.Add(articles);
         }
