@@ -12,7 +12,7 @@ namespace Selrerex.WX.Framework
         public static DateTime GetDateTimeFromXml(long dateTimeFromXml)
         {
             long time = dateTimeFromXml + 28800;//微信服务器和中国相差8个小时，28800秒            
-            return BaseTime.AddTicks(time * 10000000);
+            return BaseTime.AddTicks(time * TimeSpan.TicksPerSecond);
         }
 
         public static DateTime GetDateTimeFromXml(string dateTimeFromXml)
@@ -24,7 +24,7 @@ namespace Selrerex.WX.Framework
         {
             //微信早8个小时，为28800
             //DatetimeNow针对0001/1/1，而微信是1970/1/1，相差为621355968000000000
-            return ((dateTime.Ticks - BaseTime.Ticks) / 10000000) - 28800;            
+            return ((dateTime.Ticks - BaseTime.Ticks) / TimeSpan.TicksPerSecond) - 28800;            
         }       
     }
 }
