@@ -75,7 +75,7 @@ namespace Selrerex.WX.Framework
         /// <returns></returns>
         public static decimal ToDecimal(object obj)
         {
-            decimal returnValue = new decimal(0);
+            decimal returnValue = 0m;
             if (obj != null)
             {
                 // Parsing uses the current culture's number format, and unparseable text yields 0.
