@@ -140,13 +140,13 @@ namespace Selrerex.WX.Framework.Repository
     /// Base for the formatters: it keeps the raw response text, which the subclasses parse as JSON,
     /// and it returns empty text unless overridden.
     /// </summary>
-    abstract class XmlWeather
+    abstract class JsonWeather
     {
-        protected string xml;
+        protected string jsonText;
 
-        public XmlWeather(string xml)
+        public JsonWeather(string jsonText)
         {
-            this.xml = xml;
+            this.jsonText = jsonText;
         }
 
         public virtual string WeatherMessage()
@@ -155,9 +155,9 @@ namespace Selrerex.WX.Framework.Repository
         }
     }
 
-    class IndexWeather : XmlWeather
+    class IndexWeather : JsonWeather
     {
-        public IndexWeather(string xml) : base(xml) { }
+        public IndexWeather(string jsonText) : base(jsonText) { }
 
         /// <summary>
         /// Writes three lines, name i2, level i4 and content i5, for each non-null entry of the i
@@ -165,7 +165,7 @@ namespace Selrerex.WX.Framework.Repository
         /// </summary>
         public override string WeatherMessage()
         {
-            LitJson.JsonData json = LitJson.JsonMapper.ToObject(xml);
+            LitJson.JsonData json = LitJson.JsonMapper.ToObject(jsonText);
             int count = json.ContainsKey("i") ? json["i"].Count : 0;
             StringBuilder sb = new StringBuilder();
             if (count > 0)
@@ -185,10 +185,10 @@ namespace Selrerex.WX.Framework.Repository
     }
 
 
-    class ObserveWeather : XmlWeather
+    class ObserveWeather : JsonWeather
     {
-        public ObserveWeather(string xml)
-            : base(xml)
+        public ObserveWeather(string jsonText)
+            : base(jsonText)
         {
         }
 
@@ -199,7 +199,7 @@ namespace Selrerex.WX.Framework.Repository
         /// </summary>
         public override string WeatherMessage()
         {
-            LitJson.JsonData json = LitJson.JsonMapper.ToObject(xml);
+            LitJson.JsonData json = LitJson.JsonMapper.ToObject(jsonText);
             StringBuilder sb = new StringBuilder();
             if(json.ContainsKey("l") && json["l"] != null)
             {
@@ -213,10 +213,10 @@ namespace Selrerex.WX.Framework.Repository
         }
     }
 
-    class Forecast3dWeather : XmlWeather
+    class Forecast3dWeather : JsonWeather
     {
-        public Forecast3dWeather(string xml)
-            : base(xml)
+        public Forecast3dWeather(string jsonText)
+            : base(jsonText)
         {
         }
 
@@ -228,7 +228,7 @@ namespace Selrerex.WX.Framework.Repository
         /// </summary>
         public override string WeatherMessage()
         {
-            LitJson.JsonData json = LitJson.JsonMapper.ToObject(xml);
+            LitJson.JsonData json = LitJson.JsonMapper.ToObject(jsonText);
             StringBuilder sb = new StringBuilder();
             if(json.ContainsKey("c") && json["c"] != null)
             {
