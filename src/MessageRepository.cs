@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
 using Selrerex.WX.Framework.Repository;
 using Selrerex.WX.Framework.Response;
@@ -139,7 +138,7 @@ namespace Selrerex.WX.Framework
                         FromUserName = msg.ToUserName,
                         CreateTime = DateTime.Now
                     };
-                    reponseMessage.Content = tianqiStr.ToString();
+                    reponseMessage.Content = tianqiStr;
                     return reponseMessage;
                 }
             }
