@@ -68,10 +68,10 @@ namespace Selrerex.WX.Framework.Repository
         /// </summary>
         private object hash_hmac(string signatureString, string secretKey, bool raw_output = false)
         {
-            Encoding _encoding = Encoding.UTF8;
-            HMACSHA1 hmac = new HMACSHA1(_encoding.GetBytes(secretKey));
+            Encoding encoding = Encoding.UTF8;
+            HMACSHA1 hmac = new HMACSHA1(encoding.GetBytes(secretKey));
             hmac.Initialize();
-            byte[] buffer = _encoding.GetBytes(signatureString);
+            byte[] buffer = encoding.GetBytes(signatureString);
             if (raw_output)
             {
                 return hmac.ComputeHash(buffer);
